@@ -1,4 +1,3 @@
-using Awaitable;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.Extensions.Logging;
@@ -8,22 +7,16 @@ using Shared.Client.Managers;
 using Shared.Client.Mvvm.Mapper;
 using Shared.Client.Services;
 using Shared.Client.ViewModels;
-using Shared.Client.Wpf.Views;
 using Shared.Data.Entities;
-using Shared.Data.Extensions;
 using Shared.Data.Filters;
-using Shared.Client.Wpf.Mvvm.Mapper;
 using Shared.DI.Infrastructure;
-using Shared.Common.Models;
 using Shared.Events;
 using Shared.Events.Interfaces;
 using Shared.Interfaces;
-using Shared.Printing.Abstractions;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Printing;
 using System.Threading.Tasks;
 
 namespace Shared.Client.Wpf.ViewModels

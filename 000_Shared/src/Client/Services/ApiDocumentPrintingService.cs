@@ -1,0 +1,6 @@
+namespace Shared.Client.Services
+{
+    public class ApiDocumentPrintingService
+    {
+    }
+}

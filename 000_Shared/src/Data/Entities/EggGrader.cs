@@ -1,0 +1,7 @@
+namespace Shared.Data.Entities
+{
+    public class EggGrader : Entity
+    {
+        public Location? Location { get; set; }
+    }
+}

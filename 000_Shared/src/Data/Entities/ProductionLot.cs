@@ -1,0 +1,7 @@
+namespace Shared.Data.Entities
+{
+    public class ProductionLot : Entity
+    {
+        public TradeLot? TradeLot { get; set; }
+    }
+}

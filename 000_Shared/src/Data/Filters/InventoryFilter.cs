@@ -1,0 +1,9 @@
+using System;
+
+namespace Shared.Data.Filters
+{
+    public class InventoryFilter
+    {
+        public Guid? ProductId { get; set; }
+    }
+}
