@@ -55,13 +55,13 @@ public class BadgeDataGridColumnModel : DataGridColumnModel
             Width = ConvertToDataGridLength(Width),
             CanUserSort = IsSortable,
             SortMemberPath = SortMemberPath,
-            CellTemplate = CreateCellTemplate()
+            CellTemplate = CreateCellTemplate(binding)
         };
 
         return column;
     }
 
-    private DataTemplate CreateCellTemplate()
+    private DataTemplate CreateCellTemplate(Binding binding)
     {
         // The template is built with FrameworkElementFactory because each cell needs its own
         // Border and TextBlock instance.
@@ -85,7 +85,7 @@ public class BadgeDataGridColumnModel : DataGridColumnModel
         }
 
         var monthFactory = new FrameworkElementFactory(typeof(TextBlock));
-        monthFactory.SetBinding(TextBlock.TextProperty, new Binding(Binding));
+        monthFactory.SetBinding(TextBlock.TextProperty, binding);
 
         monthFactory.SetValue(TextBlock.TextAlignmentProperty, TextAlignment.Center);
         monthFactory.SetValue(HorizontalAlignmentProperty, HorizontalAlignment.Center);
