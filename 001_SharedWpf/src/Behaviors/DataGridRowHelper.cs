@@ -27,14 +27,18 @@ public static class DataGridRowHelper
         DependencyObject d,
         DependencyPropertyChangedEventArgs e)
     {
-        // Only switching the value to true does anything. Setting it back to false leaves the
-        // DataContextChanged handler attached.
+        // Switching the value to true attaches the DataContextChanged handler; switching it back to
+        // false removes it.
         if (d is DataGridRow row && e.NewValue is true)
         {
             row.DataContextChanged += Row_DataContextChanged;
 
             // Set initial DataContext
             UpdateRowDataContext(row);
+        }
+        else if (d is DataGridRow unboundRow)
+        {
+            unboundRow.DataContextChanged -= Row_DataContextChanged;
         }
     }
 
