@@ -1,0 +1,3 @@
+namespace WpfExample;
+
+public record Grade(string Code, string Name);
