@@ -282,8 +282,16 @@ namespace Shared.Client.Wpf.ViewModels
 
             // SelectedProductionOrder.Id is assumed non-null for a loaded order. The refresh then
             // removes the now-confirmed order from the list.
-            await _documentService.SetDocumentStatusAsync(SelectedProductionOrder.Id!.Value, "confirmed");
-            await RefreshProductionOrdersAsync();
+            try
+            {
+                await _documentService.SetDocumentStatusAsync(SelectedProductionOrder.Id!.Value, "confirmed");
+                await RefreshProductionOrdersAsync();
+            }
+            catch (Exception ex)
+            {
+                _logger.LogError(ex, "Erro ao confirmar produção");
+                _messageDialogManager.Show($"Erro: {ex.Message}", "Erro Interno", MessageDialogButton.OK, MessageDialogIcon.Error);
+            }
         }
 
         private bool CanConfirmProduction()

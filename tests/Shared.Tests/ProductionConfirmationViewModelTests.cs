@@ -130,6 +130,20 @@ public class ProductionConfirmationViewModelTests
     }
 
     [Fact]
+    public async Task ConfirmProduction_ThatTheServerRefuses_IsLoggedAndShown()
+    {
+        _api.DocumentStatuses.RemoveAll(s => s.Code == "confirmed");
+        var viewModel = await StartViewModel();
+        Select(viewModel, 2);
+
+        await viewModel.ConfirmProductionCommand.ExecuteAsync(null);
+
+        Assert.IsType<KeyNotFoundException>(Assert.Single(_app.Errors));
+        Assert.StartsWith("Erro: ", Assert.Single(_app.Messages));
+        Assert.Equal(["GTIN-4", "GTIN-3", "GTIN-2"], Gtins(viewModel));
+    }
+
+    [Fact]
     public async Task IncrementProduction_AddsOneToTheRun_AndTheEventReloadsTheList()
     {
         var viewModel = await StartViewModel();
