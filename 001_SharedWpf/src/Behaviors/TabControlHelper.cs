@@ -132,8 +132,9 @@ public static class TabControlHelper
             return;
         }
 
-        // If the currently‑selected tab is hidden, pick another
-        if (tabControl.SelectedItem is not TabItem currentSel || currentSel.Visibility != Visibility.Visible)
+        // If the currently‑selected tab is hidden, pick another. SelectedItem is a data item when
+        // the tabs come from ItemsSource, so its TabItem is looked up through the generator.
+        if (tabControl.ItemContainerGenerator.ContainerFromItem(tabControl.SelectedItem) is not TabItem currentSel || currentSel.Visibility != Visibility.Visible)
         {
             SelectFirstVisible(tabControl);
         }
@@ -145,9 +146,8 @@ public static class TabControlHelper
         {
             if (tabControl.ItemContainerGenerator.ContainerFromItem(item) is TabItem tabItem && tabItem.Visibility == Visibility.Visible)
             {
-                // Selects the container itself. This matches the TabItem check above, but differs
-                // from selecting by data item.
-                tabControl.SelectedItem = tabItem;
+                // Selects by item, which is the TabItem itself when the tabs are declared directly.
+                tabControl.SelectedItem = item;
                 return;
             }
         }
