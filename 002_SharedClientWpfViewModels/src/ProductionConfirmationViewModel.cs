@@ -50,6 +50,7 @@ namespace Shared.Client.Wpf.ViewModels
         private Series? _terminalSeries;
         private EggGrader? _eggGrader;
         private EggGraderModel? _eggGraderModel;
+        private int _productionOrdersRefreshCount;
         
         [ObservableProperty]
         protected EggProductionSystem? selectedEggProductionSystem = null;
@@ -196,6 +197,7 @@ namespace Shared.Client.Wpf.ViewModels
             // The whole fetch-and-fill runs through the UI thread helper because ProductionOrders
             // is bound to the view and must only change on the UI thread.
             await _uiThreadHelper.RunOnUIThreadAsync(async () => {
+                var refreshCount = ++_productionOrdersRefreshCount;
                 IEnumerable<Document> productionOrders = await _documentService.GetAllOfTypeAndDate(DocumentType.OPId, ProductionDate, 
                     nameof(Document.BOM),
                     nameof(Document.DocumentStatus),
@@ -204,6 +206,9 @@ namespace Shared.Client.Wpf.ViewModels
                     nameof(Document.ProductionLot),
                     $"{nameof(Document.ProductionLot)}.{nameof(ProductionLot.TradeLot)}"
                     );
+                // A newer refresh started during the fetch, so this older result is dropped.
+                if (refreshCount != _productionOrdersRefreshCount)
+                    return;
                 // Confirmed orders are dropped from the list, so confirming an order removes it
                 // from view on the next refresh. Orders with no status are dropped too.
                 productionOrders = productionOrders.Where(po => po.DocumentStatus != null && po.DocumentStatus.Code != "confirmed");
