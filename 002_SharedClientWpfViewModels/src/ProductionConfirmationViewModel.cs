@@ -115,10 +115,17 @@ namespace Shared.Client.Wpf.ViewModels
             _uiThreadHelper  = uiThreadHelper;
 
             // Registrar handler para EntityUpdatedEvent<ProductionRun>
-            _entityEventStore.RegisterHandler<EntityUpdatedEvent<ProductionRun>>(evt => {
-                // The returned task is not awaited, so the handler returns before the list is
-                // reloaded and any exception from the reload is not observed here.
-                RefreshProductionOrdersAsync();
+            _entityEventStore.RegisterHandler<EntityUpdatedEvent<ProductionRun>>(async evt => {
+                // The reload is awaited here, so that a failure is logged and shown.
+                try
+                {
+                    await RefreshProductionOrdersAsync();
+                }
+                catch (Exception ex)
+                {
+                    _logger.LogError(ex, "Erro ao atualizar ordens de produção");
+                    _messageDialogManager.Show($"Erro: {ex.Message}", "Erro Interno", MessageDialogButton.OK, MessageDialogIcon.Error);
+                }
             });
         }
 
