@@ -42,14 +42,21 @@ namespace Shared.Client.Wpf.ViewModels
             _productId = product.Id!.Value;
 
             // Not awaited: the constructor returns before stock loads, and Items fills in later.
-            // An exception here is not observed.
+            // LoadDataAsync shows its own errors.
             LoadDataAsync();
         }
 
         private async Task LoadDataAsync()
         {
-            await RefreshDataAsync();
-            await RefreshItemsAsync();
+            try
+            {
+                await RefreshDataAsync();
+                await RefreshItemsAsync();
+            }
+            catch (Exception ex)
+            {
+                _messageDialogManager.Show($"Erro ao carregar stock: {ex.Message}", "Erro Interno", MessageDialogButton.OK, MessageDialogIcon.Error);
+            }
         }
 
         private async Task RefreshDataAsync()
