@@ -84,17 +84,17 @@ public class BadgeDataGridColumnModel : DataGridColumnModel
             borderFactory.SetValue(Border.BackgroundProperty, Brushes.Red);
         }
 
-        var monthFactory = new FrameworkElementFactory(typeof(TextBlock));
-        monthFactory.SetBinding(TextBlock.TextProperty, binding);
+        var textFactory = new FrameworkElementFactory(typeof(TextBlock));
+        textFactory.SetBinding(TextBlock.TextProperty, binding);
 
-        monthFactory.SetValue(TextBlock.TextAlignmentProperty, TextAlignment.Center);
-        monthFactory.SetValue(HorizontalAlignmentProperty, HorizontalAlignment.Center);
-        monthFactory.SetValue(VerticalAlignmentProperty, VerticalAlignment.Center);
+        textFactory.SetValue(TextBlock.TextAlignmentProperty, TextAlignment.Center);
+        textFactory.SetValue(HorizontalAlignmentProperty, HorizontalAlignment.Center);
+        textFactory.SetValue(VerticalAlignmentProperty, VerticalAlignment.Center);
 
         // When Foreground is blank, the TextBlock inherits its foreground from the cell.
         if (!string.IsNullOrWhiteSpace(Foreground))
         {
-            monthFactory.SetValue(
+            textFactory.SetValue(
                 TextBlock.ForegroundProperty,
                 new SolidColorBrush(
                     (Color)ColorConverter.ConvertFromString(Foreground)));
@@ -102,12 +102,12 @@ public class BadgeDataGridColumnModel : DataGridColumnModel
 
         if (!string.IsNullOrWhiteSpace(FontWeight))
         {
-            monthFactory.SetValue(
+            textFactory.SetValue(
                 TextBlock.FontWeightProperty,
                 (FontWeight)new FontWeightConverter().ConvertFromString(FontWeight));
         }
 
-        borderFactory.AppendChild(monthFactory);
+        borderFactory.AppendChild(textFactory);
 
         var template = new DataTemplate
         {
