@@ -104,7 +104,7 @@ public class BadgeDataGridColumnModel : DataGridColumnModel
         {
             textFactory.SetValue(
                 TextBlock.FontWeightProperty,
-                (FontWeight)new FontWeightConverter().ConvertFromString(FontWeight));
+                new FontWeightConverter().ConvertFromString(FontWeight));
         }
 
         borderFactory.AppendChild(textFactory);
