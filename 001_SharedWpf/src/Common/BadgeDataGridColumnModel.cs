@@ -49,7 +49,7 @@ public class BadgeDataGridColumnModel : DataGridColumnModel
             StringFormat = StringFormat
         };
 
-        var column = new DataGridTemplateColumn
+        return new DataGridTemplateColumn
         {
             Header = Header,
             Width = ConvertToDataGridLength(Width),
@@ -57,8 +57,6 @@ public class BadgeDataGridColumnModel : DataGridColumnModel
             SortMemberPath = SortMemberPath,
             CellTemplate = CreateCellTemplate(binding)
         };
-
-        return column;
     }
 
     private DataTemplate CreateCellTemplate(Binding binding)
@@ -109,11 +107,9 @@ public class BadgeDataGridColumnModel : DataGridColumnModel
 
         borderFactory.AppendChild(textFactory);
 
-        var template = new DataTemplate
+        return new DataTemplate
         {
             VisualTree = borderFactory
         };
-
-        return template;
     }
 }

@@ -29,7 +29,7 @@ public class ComboBoxDataGridColumnModel : DataGridColumnModel
 
     public override DataGridColumn CreateColumn()
     {
-        var column = new DataGridComboBoxColumn
+        return new DataGridComboBoxColumn
         {
             Header = Header,
             ItemsSource = ItemsSource,
@@ -41,7 +41,5 @@ public class ComboBoxDataGridColumnModel : DataGridColumnModel
             CanUserSort = IsSortable,
             SortMemberPath = SortMemberPath
         };
-
-        return column;
     }
 }
