@@ -58,7 +58,7 @@ public static class KeyboardSupport
         }
 
         // If click originated from a child Button, bail out and let the button handle it.
-        if (e.OriginalSource is DependencyObject { } source
+        if (e.OriginalSource is DependencyObject source
             && FindAncestor<Button>(source) is not null)
         {
             return;
