@@ -239,15 +239,15 @@ namespace Shared.Client.Wpf.ViewModels
         protected async Task RefreshEggProductionSystems()
         {     
             await _uiThreadHelper.RunOnUIThreadAsync(async () => {
-                var eggFarms = await _eggProductionSystemService.GetAllAsync();
+                var eggProductionSystems = await _eggProductionSystemService.GetAllAsync();
                 EggProductionSystems.Clear();
                 // This placeholder with no Id is always first and means "all systems". The filter
                 // in RefreshProductionOrdersAsync relies on its Id being null.
                 EggProductionSystems.Add(new EggProductionSystem() {
                     Name = "Todos"
                 });
-                foreach(var eggFarm in eggFarms)
-                    EggProductionSystems.Add(eggFarm);
+                foreach(var eggProductionSystem in eggProductionSystems)
+                    EggProductionSystems.Add(eggProductionSystem);
             });
         }
                 
