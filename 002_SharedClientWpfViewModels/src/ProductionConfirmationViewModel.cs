@@ -140,7 +140,7 @@ namespace Shared.Client.Wpf.ViewModels
             {
                 // Load failures are logged and shown instead of rethrown, so the view stays open
                 // with whatever data loaded.
-                _logger.LogError(ex, "Erro ao inicializar ProductionRunViewModel");
+                _logger.LogError(ex, "Erro ao inicializar ProductionConfirmationViewModel");
                 _messageDialogManager.Show($"Erro ao inicializar: {ex.Message}", "Erro Interno", MessageDialogButton.OK, MessageDialogIcon.Error);
             }
         }
