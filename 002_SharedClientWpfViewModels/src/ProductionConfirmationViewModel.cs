@@ -360,7 +360,6 @@ namespace Shared.Client.Wpf.ViewModels
         [RelayCommand(CanExecute = nameof(CanShowProductionStats))]
         private void ShowProductionStats()
         {
-            var productionOrder = SelectedProductionOrder;
         }
 
         private bool CanShowProductionStats()
