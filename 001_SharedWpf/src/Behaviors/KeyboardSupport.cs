@@ -127,8 +127,7 @@ public static class KeyboardSupport
 
     private static void SendKey(VirtualKeyCode key)
     {
-        var sim = new InputSimulator();
-        sim.Keyboard.KeyPress(key);
+        new InputSimulator().Keyboard.KeyPress(key);
     }
 
     /// <summary>
