@@ -81,27 +81,27 @@ DocumentModel OrderNumber(int number) => viewModel.ProductionOrders.Single(o => 
 
 await viewModel.InitializeCommand.ExecuteAsync(null);
 Console.WriteLine("Sistemas de produção: " + string.Join(", ", viewModel.EggProductionSystems.Select(s => s.Name)));
-PrintOrders("1. Ordens de produção de hoje:");
+PrintOrders("Ordens de produção de hoje:");
 
 viewModel.SelectedEggProductionSystem = freeRange;
-PrintOrders("2. Só \"Ar livre\":");
+PrintOrders("Só \"Ar livre\":");
 viewModel.SelectedEggProductionSystem = viewModel.EggProductionSystems[0];
-PrintOrders("2. \"Todos\" de novo:");
+PrintOrders("\"Todos\" de novo:");
 
 viewModel.SelectedProductionOrder = OrderNumber(2);
 await viewModel.ConfirmProductionCommand.ExecuteAsync(null);
-PrintOrders("3. Depois de confirmar a OP 2:");
+PrintOrders("Depois de confirmar a OP 2:");
 
 viewModel.SelectedProductionOrder = OrderNumber(3);
 await viewModel.IncrementProductionCommand.ExecuteAsync(null);
-Console.WriteLine($"4. Embalagens da classificadora com GTIN {run.GTIN} depois de incrementar a OP 3: {run.Quantity}");
+Console.WriteLine($"Embalagens da classificadora com GTIN {run.GTIN} depois de incrementar a OP 3: {run.Quantity}");
 viewModel.SelectedProductionOrder = OrderNumber(4);
-Console.WriteLine("4. Incrementar a OP 4, sem produção para o GTIN dela:");
+Console.WriteLine("Incrementar a OP 4, sem produção para o GTIN dela:");
 await viewModel.IncrementProductionCommand.ExecuteAsync(null);
 
 var detail = new ProductionPlanMapDetailViewModel(barnEggs);
-Console.WriteLine("7. Stock do produto por embalagem e lote:");
+Console.WriteLine("Stock do produto por embalagem e lote:");
 foreach (var item in detail.Items)
     Console.WriteLine($"  GTIN {item.ProductPackaging.GTIN}, lote {item.Lot.Id}: {item.Quantity}");
-detail.RequestClose += () => Console.WriteLine("7. Detalhe fechado");
+detail.RequestClose += () => Console.WriteLine("Detalhe fechado");
 detail.CloseCommand.Execute(null);
